@@ -52,7 +52,7 @@ public class Bullet : MonoBehaviour
 		if (collider.transform.tag == "Enemy")
 		{
 			// This check only prints. It never stops the damage below.
-			if ((bool)(GameManager)collider.GetComponent(typeof(GameManager)))
+			if ((bool)(Enemy)collider.GetComponent(typeof(Enemy)))
 			{
 			}
 			else

@@ -50,7 +50,7 @@ public class Bullet2 : MonoBehaviour
 		Collider collider = other;
 		if (collider.transform.tag == "Enemy")
 		{
-			if ((bool)(GameManager)collider.GetComponent(typeof(GameManager)))
+			if ((bool)(Enemy)collider.GetComponent(typeof(Enemy)))
 			{
 			}
 			else

@@ -51,7 +51,7 @@ public class Bulletbackup : MonoBehaviour
 		if (collider.transform.tag == "Enemy")
 		{
 			// This check only logs and never blocks the damage.
-			if ((bool)(GameManager)collider.GetComponent(typeof(GameManager)))
+			if ((bool)(Enemy)collider.GetComponent(typeof(Enemy)))
 			{
 			}
 			else

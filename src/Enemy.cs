@@ -163,8 +163,8 @@ public class Enemy : MonoBehaviour
 			((EnemyShooting)weapon.GetComponent(typeof(EnemyShooting))).Shoot();
 			if (Globals.nightmare)
 			{
-				// This is integer division. The default 4 gives 1 s, and values below 4 give 0 s.
-				yield return (object)new WaitForSeconds(rateoffire / 4);
+				// Four times as often: the default 4 gives 1 s.
+				yield return (object)new WaitForSeconds(rateoffire / 4f);
 			}
 			else
 			{
