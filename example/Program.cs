@@ -29,41 +29,43 @@ static class Program
 		Put("Character", "Player", 0, 0, 1);
 		Put("Wall", "Wall", 0, -6, 1);
 		var hit = new Texture2D { name = "hit" };
-		var dust = Prefab("Dust");
+		var dust = Host.Prefab("Dust");
 		dust.AddComponent<Dust>();
-		var flash = Prefab("Flash");
+		var flash = Host.Prefab("Flash");
 		flash.AddComponent<Flash>();
-		var gibs = Prefab("Gibs");
+		var gibs = Host.Prefab("Gibs");
 		gibs.AddComponent<Gibs>();
-		var got = Prefab("Got");
+		var got = Host.Prefab("Got");
 		got.AddComponent<Get>();
 
-		var bullet = Prefab("EnemyBullet");
+		var bullet = Host.Prefab("EnemyBullet");
 		bullet.AddComponent<Collider>().radius = 0.1f;
 		var enemyBullet = bullet.AddComponent<EnemyBullet>();
 		enemyBullet.blankTexture = hit;
 		enemyBullet.Dust = dust;
-		var enemy = Put("Enemy", "Enemy", 0, 8, 0.5f);
-		var ai = enemy.AddComponent<Enemy>();
+		// The enemies are turned to face the character at the origin.
+		var ai = Put("Enemy", "Enemy", 0, 8, 0.5f, 180).AddComponent<Enemy>();
 		ai.Speed = 5;
-		ai.AlienSprite = Sprite(ai.Texture01 = new Texture2D { name = "alien01" }, ai.Texture02 = new Texture2D { name = "alien02" });
+		ai.AlienSprite = Sprite(ai.Texture01 = new Texture2D { name = "alien01" });
+		ai.Texture02 = new Texture2D { name = "alien02" };
 		ai.weapon = Weapon(bullet, 0, 3.5f, 180);
 		ai.Gibs = gibs;
-		ai.Spawntype = Prefab("Spawntype");
-		ai.Ammo = Prefab("Ammo");
-		ai.Healthpack = Prefab("Healthpack");
+		ai.Spawntype = Host.Prefab("Spawntype");
+		ai.Ammo = Host.Prefab("Ammo");
+		ai.Healthpack = Host.Prefab("Healthpack");
 
-		var round = Prefab("EnemyBullet_Gun");
+		var round = Host.Prefab("EnemyBullet_Gun");
 		round.AddComponent<Collider>().radius = 0.1f;
 		var gun = round.AddComponent<EnemyBullet_Gun>();
 		gun.blankTexture = hit;
 		gun.Dust = dust;
 		gun.Flash = flash;
-		gun.Shell = Prefab("Shell");
-		gun.Blood = Prefab("Blood");
-		var rapid = Put("Enemy_rapidfire", "Enemy", 8, 0, 0.5f).AddComponent<Enemy_rapidfire>();
+		gun.Shell = Host.Prefab("Shell");
+		gun.Blood = Host.Prefab("Blood");
+		var rapid = Put("Enemy_rapidfire", "Enemy", 8, 0, 0.5f, -90).AddComponent<Enemy_rapidfire>();
 		rapid.Speed = 5;
-		rapid.AlienSprite = Sprite(rapid.Texture01 = ai.Texture01, rapid.Texture02 = ai.Texture02);
+		rapid.AlienSprite = Sprite(rapid.Texture01 = ai.Texture01);
+		rapid.Texture02 = ai.Texture02;
 		rapid.weapon = Weapon(round, 3.5f, 0, -90);
 		rapid.Gibs = gibs;
 		rapid.Ammo = ai.Ammo;
@@ -75,22 +77,19 @@ static class Program
 		pack.Got = got;
 	}
 
-	static GameObject Prefab(string name) => Host.Prefab(name);
-
-	static GameObject Put(string name, string tag, float x, float z, float radius)
+	static GameObject Put(string name, string tag, float x, float z, float radius, float turn = 0)
 	{
 		var o = new GameObject(name) { tag = tag };
 		o.transform.position = new Vector3(x, 0, z);
+		o.transform.rotation = Quaternion.AngleAxis(turn, Vector3.up);
 		o.AddComponent<Collider>().radius = radius;
-		// Turned to face the character at the origin.
-		o.transform.rotation = Quaternion.AngleAxis(x > 0 ? -90 : 180, Vector3.up);
 		return o;
 	}
 
-	static GameObject Sprite(Texture2D first, Texture2D second)
+	static GameObject Sprite(Texture2D shown)
 	{
 		var sprite = new GameObject("AlienSprite");
-		sprite.AddComponent<Renderer>().material.mainTexture = first;
+		sprite.AddComponent<Renderer>().material.mainTexture = shown;
 		return sprite;
 	}
 
