@@ -32,14 +32,15 @@ public class Ammopack05 : MonoBehaviour
     IEnumerator OnTriggerEnter(Collider other)
     {
         string contact = other.transform.tag;
-        if (contact == "Player")
+        // intensity is 0.6 from a pickup until the pack goes: entering again meanwhile takes nothing.
+        if (contact == "Player" && intensity == 0)
         {
             if (GameObject.Find("GameManager"))
                 Manager = GameObject.Find("GameManager");
             else
                 print("GameManager missing! ^^");
 
-            if (Manager.GetComponent(typeof(GameManager)))
+            if (!Manager || Manager.GetComponent(typeof(GameManager)))
             {
             }
             else

@@ -69,7 +69,7 @@ public class EnemyBullet : MonoBehaviour
 			{
 				MonoBehaviour.print("GameManager missing! ^^");
 			}
-			if ((bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
+			if (!Manager || (bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
 			{
 			}
 			else

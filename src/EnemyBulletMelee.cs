@@ -67,7 +67,7 @@ public class EnemyBulletMelee : MonoBehaviour
 				MonoBehaviour.print("GameManager missing! ^^");
 			}
 			// This only logs. The damage below is applied either way.
-			if ((bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
+			if (!Manager || (bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
 			{
 			}
 			else

@@ -78,7 +78,7 @@ public class EnemyBullet_Gun : MonoBehaviour
 				MonoBehaviour.print("GameManager missing! ^^");
 			}
 			// This only prints. Damage follows regardless.
-			if ((bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
+			if (!Manager || (bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
 			{
 			}
 			else

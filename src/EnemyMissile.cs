@@ -68,7 +68,7 @@ public class EnemyMissile : MonoBehaviour
 			{
 				MonoBehaviour.print("GameManager missing! ^^");
 			}
-			if ((bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
+			if (!Manager || (bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
 			{
 			}
 			else

@@ -5,7 +5,7 @@ using System.Collections;
 public class Enemy_rapidfire : MonoBehaviour {
 
 	public int health = 100;
-	private object dropMode;
+	private int dropMode;
 
 	public GameObject Ammo;
 	public GameObject Healthpack;

@@ -9,9 +9,10 @@ public class GameManager : MonoBehaviour {
 
 	// Use this for initialization
 	public virtual void Awake () {
-		// Keeps this manager alive across LoadLevel, so key input and death handling carry over
-		// after a restart.
-		DontDestroyOnLoad(this);
+		// Keeps the first manager alive across LoadLevel, so key input and death handling carry over
+		// after a restart; the reloaded level's own manager goes again, so only one of them runs.
+		if (FindObjectsOfType(typeof(GameManager)).Length > 1) Destroy(this.gameObject);
+		else DontDestroyOnLoad(this);
 		
 		Globals.dead = false;
 	}
@@ -58,7 +59,7 @@ public class GameManager : MonoBehaviour {
 		if(Globals.Ammo02 >= 300) { Globals.Ammo02 = 300; }
 		if(Globals.Ammo03 >= 75) { Globals.Ammo03 = 75; }
 		if(Globals.Ammo04 >= 999) { Globals.Ammo04 = 999; }
-		if(Globals.Ammo05 <= 5) { Globals.Ammo05 = 5; }
+		if(Globals.Ammo05 >= 5) { Globals.Ammo05 = 5; }
 	}
 	
 	public virtual void OnGUI() {

@@ -45,6 +45,8 @@ namespace UnityEngine
 		/// </summary>
 		public static void Destroy(Object obj) => Host.doomed.Add((GameObject)obj);
 
+		public static Object[] FindObjectsOfType(Type type) => Host.objects.SelectMany(o => o.components).Where(type.IsInstanceOfType).ToArray();
+
 		public static void DontDestroyOnLoad(Object target) => (target as GameObject ?? ((Component)target).gameObject).kept = true;
 	}
 

@@ -193,6 +193,7 @@ public class GameManagerTests : Scene
 		Globals.Ammo02 = 301;
 		Globals.Ammo03 = 76;
 		Globals.Ammo04 = 1000;
+		Globals.Ammo05 = 6;
 		Host.Frame();
 		Assert.Equal(new[] { 150, 100, 300, 75, 999, 5 },
 			new[] { Globals.playerHealth, Globals.Ammo01, Globals.Ammo02, Globals.Ammo03, Globals.Ammo04, Globals.Ammo05 });
@@ -202,7 +203,12 @@ public class GameManagerTests : Scene
 	public void DeathFreezesTimeUnderTheDeadTextureUntilTheMouseRestartsTheLevel()
 	{
 		int built = 0;
-		Host.levels[0] = () => built++;
+		// The level holds its own manager, as the scene does.
+		Host.levels[0] = () =>
+		{
+			built++;
+			Add<GameManager>(new GameObject("GameManager"));
+		};
 		var other = new GameObject("Other");
 		Host.Frame("mouse0");
 		Assert.Equal(0, built);
@@ -220,5 +226,12 @@ public class GameManagerTests : Scene
 		Assert.Equal((100, 0, false, 0), (Globals.playerHealth, Globals.Ammo01, Globals.hasWeapon01, Globals.activeWeapon));
 		Assert.True(manager);
 		Assert.False(other);
+		// Only the kept manager stays, so a second death draws one dead texture and a click reloads once.
+		Host.Frame();
+		Globals.playerHealth = 0;
+		Host.Frame();
+		Assert.Single(Host.draws);
+		Host.Frame("mouse0");
+		Assert.Equal(2, built);
 	}
 }

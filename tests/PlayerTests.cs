@@ -76,13 +76,15 @@ public class BulletTests : Scene
 public class PickupTests : Scene
 {
 	[Fact]
-	public void ThePlayerTakesAnAmmopackForThirtyAmmoWithAFlash()
+	public void ThePlayerTakesAnAmmopackForItsValueInAmmoWithAFlash()
 	{
 		new GameObject("GameManager").AddComponent<GameManager>();
 		Put("Character", "Player", 0, 0);
 		var pack = Add<Ammopack05>(Put("Ammopack05", "Untagged", 0, 0));
+		// Below the cap of 5 on Ammo05.
+		pack.value = 3;
 		Host.Frame();
-		Assert.Equal(30, Globals.Ammo05);
+		Assert.Equal(3, Globals.Ammo05);
 		Assert.Equal(1, Count("Got"));
 		Run(0.98);
 		Assert.Contains(Host.draws, draw => draw.color.a == 0.6f);
