@@ -226,7 +226,7 @@ public class GameManagerTests : Scene
 		Assert.Equal((100, 0, false, 0), (Globals.playerHealth, Globals.Ammo01, Globals.hasWeapon01, Globals.activeWeapon));
 		Assert.True(manager);
 		Assert.False(other);
-		// Only the kept manager stays, so a second death draws one dead texture and a click reloads once.
+		// Only the kept manager stays, so a second death draws one dead texture, and a click restarts again.
 		Host.Frame();
 		Globals.playerHealth = 0;
 		Host.Frame();
