@@ -18,7 +18,6 @@ public class Ammopack05 : MonoBehaviour
 
     void OnGUI()
     {
-        Color colorTmp = GUI.color;
         // Alpha comes from intensity, so the full-screen overlay is invisible at 0 and shows at
         // 0.6 after a pickup.
         GUI.color = new Color(red, green, blue, intensity);

@@ -46,13 +46,12 @@ public class Bullet : MonoBehaviour
 		StartCoroutine(bulletMovement());
 	}
 
-	public virtual void OnTriggerEnter(Collider other)
+	public virtual void OnTriggerEnter(Collider collider)
 	{
-		Collider collider = other;
 		if (collider.transform.tag == "Enemy")
 		{
 			// This check only prints. It never stops the damage below.
-			if ((bool)(Enemy)collider.GetComponent(typeof(Enemy)))
+			if (collider.GetComponent(typeof(Enemy)))
 			{
 			}
 			else
@@ -80,14 +79,14 @@ public class Bullet : MonoBehaviour
 	public virtual IEnumerator bulletMovement()
 	{
 		transform.Translate(0f, 0f, 0.01f * speed);
-		yield return (object)new WaitForSeconds(0.01f);
+		yield return new WaitForSeconds(0.01f);
 	}
 
 	public virtual IEnumerator Main()
 	{
 		// The bullet removes itself 3 seconds after this coroutine begins, even if it hits
 		// nothing.
-		yield return (object)new WaitForSeconds(3f);
+		yield return new WaitForSeconds(3f);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

@@ -45,12 +45,11 @@ public class Bullet2 : MonoBehaviour
 		StartCoroutine(bulletMovement());
 	}
 
-	public virtual void OnTriggerEnter(Collider other)
+	public virtual void OnTriggerEnter(Collider collider)
 	{
-		Collider collider = other;
 		if (collider.transform.tag == "Enemy")
 		{
-			if ((bool)(Enemy)collider.GetComponent(typeof(Enemy)))
+			if (collider.GetComponent(typeof(Enemy)))
 			{
 			}
 			else
@@ -79,13 +78,13 @@ public class Bullet2 : MonoBehaviour
 	public virtual IEnumerator bulletMovement()
 	{
 		transform.Translate(0f, 0f, 0.01f * speed);
-		yield return (object)new WaitForSeconds(0.01f);
+		yield return new WaitForSeconds(0.01f);
 	}
 
 	public virtual IEnumerator Main()
 	{
 		// The lifetime limit is 3 seconds from when this coroutine starts.
-		yield return (object)new WaitForSeconds(3f);
+		yield return new WaitForSeconds(3f);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

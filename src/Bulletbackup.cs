@@ -45,13 +45,12 @@ public class Bulletbackup : MonoBehaviour
 		StartCoroutine(bulletMovement());
 	}
 
-	public virtual void OnTriggerEnter(Collider other)
+	public virtual void OnTriggerEnter(Collider collider)
 	{
-		Collider collider = other;
 		if (collider.transform.tag == "Enemy")
 		{
 			// This check only logs and never blocks the damage.
-			if ((bool)(Enemy)collider.GetComponent(typeof(Enemy)))
+			if (collider.GetComponent(typeof(Enemy)))
 			{
 			}
 			else
@@ -70,7 +69,7 @@ public class Bulletbackup : MonoBehaviour
 		if (collider.transform.tag == "Wall")
 		{
 			// On walls this only prints a message.
-			if ((bool)(GameManager)collider.GetComponent(typeof(GameManager)))
+			if (collider.GetComponent(typeof(GameManager)))
 			{
 			}
 			else
@@ -85,7 +84,7 @@ public class Bulletbackup : MonoBehaviour
 	public virtual IEnumerator bulletMovement()
 	{
 		transform.Translate(0f, 0f, 0.01f * speed);
-		yield return (object)new WaitForSeconds(0.01f);
+		yield return new WaitForSeconds(0.01f);
 	}
 
 	/// <summary>

@@ -13,7 +13,7 @@ public class Dust : MonoBehaviour
 	public virtual IEnumerator Main()
 	{
 		// The effect lasts 4 seconds from when this coroutine starts.
-		yield return (object)new WaitForSeconds(4f);
+		yield return new WaitForSeconds(4f);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

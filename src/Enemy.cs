@@ -73,7 +73,7 @@ public class Enemy : MonoBehaviour
 		// each about one in three.
 		dropMode = UnityEngine.Random.Range(0, 3);
 		// This only logs when Character is absent. Update still reads Player every frame.
-		if ((bool)GameObject.Find("Character"))
+		if (GameObject.Find("Character"))
 		{
 			Player = GameObject.Find("Character");
 		}
@@ -85,7 +85,6 @@ public class Enemy : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool active = true;
 		distance = Vector3.Distance(transform.position, Player.transform.position);
 		// Destroy is deferred to the end of the frame, so the rest of this Update still runs once
 		// more.
@@ -113,25 +112,25 @@ public class Enemy : MonoBehaviour
 		}
 		// The enemy steps 0.01 * Speed per frame along its local z and stops within minDistance
 		// (4.5).
-		if (triggered == active && !(distance <= minDistance))
+		if (triggered == true && distance > minDistance)
 		{
 			transform.Translate(0f, 0f, 0.01f * Speed);
 		}
 		// hasRendered is false while a walk cycle runs, so only one animation coroutine runs at a
 		// time.
-		if (hasRendered == active)
+		if (hasRendered == true)
 		{
 			StartCoroutine(AnimateWalk());
 		}
 		// Nothing shown clears triggered, so once the player comes within 10 units the enemy keeps
 		// chasing and firing. Because this is set after the move check, movement starts on the
 		// next frame.
-		if (!(distance >= 10f))
+		if (distance < 10f)
 		{
 			triggered = true;
 		}
 		// hasShot stays false during the wait, so only one shot is pending at a time.
-		if (hasShot == active)
+		if (hasShot == true)
 		{
 			StartCoroutine(Fire());
 		}
@@ -139,24 +138,22 @@ public class Enemy : MonoBehaviour
 
 	public virtual IEnumerator AnimateWalk()
 	{
-		bool active = true;
 		// Each cycle swaps the two textures 0.1 s apart, 0.2 s per cycle. It ends once the enemy
 		// is in range or not triggered.
-		while (triggered == active && distance > minDistance)
+		while (triggered == true && distance > minDistance)
 		{
 			hasRendered = false;
 			AlienSprite.renderer.material.mainTexture = Texture02;
-			yield return (object)new WaitForSeconds(0.1f);
+			yield return new WaitForSeconds(0.1f);
 			AlienSprite.renderer.material.mainTexture = Texture01;
-			yield return (object)new WaitForSeconds(0.1f);
+			yield return new WaitForSeconds(0.1f);
 			hasRendered = true;
 		}
 	}
 
 	public virtual IEnumerator Fire()
 	{
-		bool active = true;
-		if (triggered == active)
+		if (triggered == true)
 		{
 			// If the enemy is not triggered, hasShot stays true and this coroutine ends at once.
 			hasShot = false;
@@ -164,11 +161,11 @@ public class Enemy : MonoBehaviour
 			if (Globals.nightmare)
 			{
 				// Four times as often: the default 4 gives 1 s.
-				yield return (object)new WaitForSeconds(rateoffire / 4f);
+				yield return new WaitForSeconds(rateoffire / 4f);
 			}
 			else
 			{
-				yield return (object)new WaitForSeconds((float)rateoffire);
+				yield return new WaitForSeconds(rateoffire);
 			}
 			hasShot = true;
 		}

@@ -61,7 +61,7 @@ public class EnemyBullet : MonoBehaviour
 		if (contact == "Player")
 		{
 			// Manager is used only for the log below.
-			if ((bool)GameObject.Find("GameManager"))
+			if (GameObject.Find("GameManager"))
 			{
 				Manager = GameObject.Find("GameManager");
 			}
@@ -69,7 +69,7 @@ public class EnemyBullet : MonoBehaviour
 			{
 				MonoBehaviour.print("GameManager missing! ^^");
 			}
-			if (!Manager || (bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
+			if (!Manager || Manager.GetComponent(typeof(GameManager)))
 			{
 			}
 			else
@@ -81,7 +81,7 @@ public class EnemyBullet : MonoBehaviour
 			intensity = 0.5f;
 			// The bullet stays alive during the flash because its own OnGUI draws the tint.
 			// Destroying it first would end the flash early.
-			yield return (object)new WaitForSeconds(duration);
+			yield return new WaitForSeconds(duration);
 			intensity = 0f;
 			UnityEngine.Object.Instantiate(Dust, transform.position, transform.rotation);
 			UnityEngine.Object.Destroy(base.gameObject);
@@ -99,7 +99,6 @@ public class EnemyBullet : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI()
 	{
-		Color color = GUI.color;
 		GUI.color = new Color(red, green, blue, intensity);
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blankTexture);
 	}
@@ -107,13 +106,13 @@ public class EnemyBullet : MonoBehaviour
 	public virtual IEnumerator bulletMovement()
 	{
 		transform.Translate(0f, 0f, 0.01f * speed);
-		yield return (object)new WaitForSeconds(0.05f);
+		yield return new WaitForSeconds(0.05f);
 	}
 
 	public virtual IEnumerator Main()
 	{
 		// The bullet expires 6 s after this coroutine starts and leaves dust.
-		yield return (object)new WaitForSeconds(6f);
+		yield return new WaitForSeconds(6f);
 		UnityEngine.Object.Instantiate(Dust, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}

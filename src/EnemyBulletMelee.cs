@@ -58,7 +58,7 @@ public class EnemyBulletMelee : MonoBehaviour
 		string contact = other.transform.tag;
 		if (contact == "Player")
 		{
-			if ((bool)GameObject.Find("GameManager"))
+			if (GameObject.Find("GameManager"))
 			{
 				Manager = GameObject.Find("GameManager");
 			}
@@ -67,7 +67,7 @@ public class EnemyBulletMelee : MonoBehaviour
 				MonoBehaviour.print("GameManager missing! ^^");
 			}
 			// This only logs. The damage below is applied either way.
-			if (!Manager || (bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
+			if (!Manager || Manager.GetComponent(typeof(GameManager)))
 			{
 			}
 			else
@@ -78,7 +78,7 @@ public class EnemyBulletMelee : MonoBehaviour
 			Globals.playerHealth -= Hitpoints;
 			intensity = 0.5f;
 			// The object must outlive the flash because this object's OnGUI draws it.
-			yield return (object)new WaitForSeconds(duration);
+			yield return new WaitForSeconds(duration);
 			intensity = 0f;
 			UnityEngine.Object.Instantiate(Dust, transform.position, transform.rotation);
 			UnityEngine.Object.Destroy(base.gameObject);
@@ -94,7 +94,6 @@ public class EnemyBulletMelee : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI()
 	{
-		Color color = GUI.color;
 		GUI.color = new Color(red, green, blue, intensity);
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blankTexture);
 	}
@@ -102,13 +101,13 @@ public class EnemyBulletMelee : MonoBehaviour
 	public virtual IEnumerator bulletMovement()
 	{
 		transform.Translate(0f, 0f, 0.01f * speed);
-		yield return (object)new WaitForSeconds(0.05f);
+		yield return new WaitForSeconds(0.05f);
 	}
 
 	public virtual IEnumerator Main()
 	{
 		// The bullet expires 3 s after this coroutine starts, without dust.
-		yield return (object)new WaitForSeconds(3f);
+		yield return new WaitForSeconds(3f);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

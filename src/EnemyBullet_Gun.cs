@@ -69,7 +69,7 @@ public class EnemyBullet_Gun : MonoBehaviour
 		string contact = other.transform.tag;
 		if (contact == "Player")
 		{
-			if ((bool)GameObject.Find("GameManager"))
+			if (GameObject.Find("GameManager"))
 			{
 				Manager = GameObject.Find("GameManager");
 			}
@@ -78,7 +78,7 @@ public class EnemyBullet_Gun : MonoBehaviour
 				MonoBehaviour.print("GameManager missing! ^^");
 			}
 			// This only prints. Damage follows regardless.
-			if (!Manager || (bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
+			if (!Manager || Manager.GetComponent(typeof(GameManager)))
 			{
 			}
 			else
@@ -90,7 +90,7 @@ public class EnemyBullet_Gun : MonoBehaviour
 			Globals.playerHealth -= Hitpoints;
 			intensity = 0.5f;
 			// The round must stay alive through the 0.3 s flash because its OnGUI draws the tint.
-			yield return (object)new WaitForSeconds(duration);
+			yield return new WaitForSeconds(duration);
 			intensity = 0f;
 			UnityEngine.Object.Instantiate(Dust, transform.position, transform.rotation);
 			UnityEngine.Object.Destroy(base.gameObject);
@@ -105,7 +105,6 @@ public class EnemyBullet_Gun : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// Draws the red overlay each GUI pass. Its alpha comes from intensity, 0 when idle.
-		Color color = GUI.color;
 		GUI.color = new Color(red, green, blue, intensity);
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blankTexture);
 	}
@@ -113,13 +112,13 @@ public class EnemyBullet_Gun : MonoBehaviour
 	public virtual IEnumerator bulletMovement()
 	{
 		transform.Translate(0f, 0f, 0.01f * speed);
-		yield return (object)new WaitForSeconds(0.01f);
+		yield return new WaitForSeconds(0.01f);
 	}
 
 	public virtual IEnumerator Main()
 	{
 		// The round expires 3 s after this coroutine starts.
-		yield return (object)new WaitForSeconds(3f);
+		yield return new WaitForSeconds(3f);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

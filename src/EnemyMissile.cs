@@ -60,7 +60,7 @@ public class EnemyMissile : MonoBehaviour
 		if (contact == "Player")
 		{
 			// The GameManager lookup feeds only the log messages.
-			if ((bool)GameObject.Find("GameManager"))
+			if (GameObject.Find("GameManager"))
 			{
 				Manager = GameObject.Find("GameManager");
 			}
@@ -68,7 +68,7 @@ public class EnemyMissile : MonoBehaviour
 			{
 				MonoBehaviour.print("GameManager missing! ^^");
 			}
-			if (!Manager || (bool)(GameManager)Manager.GetComponent(typeof(GameManager)))
+			if (!Manager || Manager.GetComponent(typeof(GameManager)))
 			{
 			}
 			else
@@ -80,7 +80,7 @@ public class EnemyMissile : MonoBehaviour
 			intensity = 0.5f;
 			// The missile stays alive while the flash shows because its own OnGUI draws the
 			// overlay.
-			yield return (object)new WaitForSeconds(duration);
+			yield return new WaitForSeconds(duration);
 			intensity = 0f;
 			UnityEngine.Object.Instantiate(Dust, transform.position, transform.rotation);
 			UnityEngine.Object.Destroy(base.gameObject);
@@ -95,7 +95,6 @@ public class EnemyMissile : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		Color color = GUI.color;
 		// Alpha 0 when idle keeps the overlay invisible.
 		GUI.color = new Color(red, green, blue, intensity);
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), blankTexture);
@@ -104,13 +103,13 @@ public class EnemyMissile : MonoBehaviour
 	public virtual IEnumerator bulletMovement()
 	{
 		transform.Translate(0f, 0f, 0.01f * speed);
-		yield return (object)new WaitForSeconds(1f);
+		yield return new WaitForSeconds(1f);
 	}
 
 	public virtual IEnumerator Main()
 	{
 		// The missile expires 3 s after this coroutine starts and leaves dust.
-		yield return (object)new WaitForSeconds(3f);
+		yield return new WaitForSeconds(3f);
 		UnityEngine.Object.Instantiate(Dust, transform.position, transform.rotation);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
