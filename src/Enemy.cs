@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using UnityScript.Lang;
-using Boo.Lang;
 using UnityEngine;
 
 /// <summary>
@@ -17,7 +15,7 @@ public class Enemy : MonoBehaviour
 	/// <summary>
 	/// Holds 0, 1 or 2 and picks the drop on death.
 	/// </summary>
-	private object dropMode;
+	private int dropMode;
 
 	public int rateoffire;
 
@@ -93,13 +91,12 @@ public class Enemy : MonoBehaviour
 			UnityEngine.Object.Instantiate(Gibs, transform.position, transform.rotation);
 			UnityEngine.Object.Instantiate(Spawntype, transform.position, transform.rotation);
 			MonoBehaviour.print("Enemy killed! :D");
-			object o = dropMode;
-			if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o, 1))
+			if (dropMode == 1)
 			{
 				UnityEngine.Object.Instantiate(Ammo, transform.position, transform.rotation);
 				MonoBehaviour.print("Got it's Ammo");
 			}
-			else if (global::Boo.Lang.Runtime.RuntimeServices.EqualityOperator(o, 2))
+			else if (dropMode == 2)
 			{
 				UnityEngine.Object.Instantiate(Healthpack, transform.position, transform.rotation);
 				MonoBehaviour.print("New healthpack!");
